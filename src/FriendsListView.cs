@@ -1,6 +1,5 @@
 using UnityEngine;
 using ABM;
-using UnityEngine.SocialPlatforms.Impl;
 
 
 /// <summary>

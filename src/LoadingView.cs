@@ -95,12 +95,11 @@ public class LoadingView : MonoBehaviour {
 				StartCoroutine(ShowRetry(waitDuration, hasBG));
 		}
 		else {
-			// A background-less overlay has half the minimum display time. That value only matters
-			// outside the hasBG check below.
+			// A background-less overlay has half the minimum display time.
 			float minDuration = hasBG ? minShowDuration : minShowDuration / 2f;
-			// A background hide that comes early waits out the minimum. For example, with
-			// minShowDuration 3, a hide at 1.2 s after showing waits another 1.8 s.
-			if(!isLogin && hasBG && Time.time > lastShowTime && Time.time < lastShowTime + minDuration) {
+			// A hide that comes early waits out the minimum. For example, with minShowDuration 3,
+			// a hide at 1.2 s after showing waits another 1.8 s.
+			if(!isLogin && Time.time > lastShowTime && Time.time < lastShowTime + minDuration) {
 				StartCoroutine(DelayHide(lastShowTime + minDuration - Time.time));
 			}
 			else {

@@ -2,20 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ABM;
-using Xi.Tools;
 using Zi;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Debug = UnityEngine.Debug;
-using Facebook.Unity;
-using DG.Tweening;
 using Vector3 = UnityEngine.Vector3;
 using Application = UnityEngine.Application;
-using Settings = Zi.Settings;
-using Timer = Zi.Timer;
 using Store = Zi.Store;
-using UtilServer = Zi.UtilServer;
-using RestPath = Zi.RestPath;
 
 
 public partial class LoginView : View

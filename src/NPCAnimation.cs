@@ -1,5 +1,4 @@
 using ABM;
-using Spine.Unity;
 
 using UnityEngine;
 

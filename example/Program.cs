@@ -1,0 +1,111 @@
+// The host's part of the start: what Unity and the scenes would do. It builds the boot, Login and
+// Main scenes with blank placeholders where the art would be, starts the stand-in servers, runs
+// frames and clicks the objects named on the command line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ABM;
+using Servers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Zi.ActivityStack;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        var clicks = new List<string>();
+        var options = new StandInOptions();
+        bool offline = false;
+        string data = null;
+        for (int i = 0; i < args.Length; i++)
+        {
+            switch (args[i])
+            {
+                case "--offline": offline = true; break;
+                case "--channel": AndroidActivity.channel = args[++i]; break;
+                case "--data": data = args[++i]; break;
+                case "--status": options.officialStatus = args[++i]; break;
+                case "--no-update-server": options.startUpdateServer = false; break;
+                default: clicks.Add(args[i]); break;
+            }
+        }
+        Application.persistentDataPath = data ?? Directory.CreateTempSubdirectory("game-data-").FullName;
+        Directory.CreateDirectory(Application.persistentDataPath);
+        if (offline)
+        {
+            Application.internetReachability = NetworkReachability.NotReachable;
+        }
+
+        using (var servers = new StandInServers(options))
+        {
+            if (!offline)
+            {
+                servers.Start();
+            }
+            Scenes.Register();
+            Scenes.BuildBoot();
+            Settle();
+            Report("start");
+            foreach (string name in clicks)
+            {
+                GameObject target = GameObject.Find(name);
+                if (target == null || !App.inputEnabled)
+                {
+                    Console.WriteLine("cannot click " + name);
+                    return 1;
+                }
+                target.SendMessage("OnClick");
+                Settle();
+                Report("click " + name);
+            }
+            Host.Quit();
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Runs frames until input is on, no reply is awaited and a button is shown, or 30 s of game
+    /// time have passed.
+    /// </summary>
+    static void Settle()
+    {
+        Host.Frames(2);
+        Host.RunUntil(() => App.inputEnabled && App.network.pending == 0 && Buttons().Any(), 30f);
+    }
+
+    static IEnumerable<string> Buttons()
+    {
+        return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name);
+    }
+
+    static int events;
+    static int activities;
+
+    static void Report(string step)
+    {
+        Console.WriteLine("== " + step);
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        Console.WriteLine("buttons: " + string.Join(", ", Buttons()));
+        foreach (UILabel label in Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy))
+        {
+            Console.WriteLine("label " + label.name + ": " + label.text);
+        }
+        foreach (var view in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Assembly == AssetBundleBoot.mainAssembly))
+        {
+            Console.WriteLine("logic: " + view.GetType().Name + " on " + view.name);
+        }
+        var stack = ActivityStackStore.Instance.data;
+        foreach (var activity in stack.Skip(Math.Min(activities, stack.Count)))
+        {
+            Console.WriteLine("activity " + activity.Key + ": " + activity.Value);
+        }
+        activities = stack.Count;
+        foreach (string name in TalkingDataGA.events.Skip(events))
+        {
+            Console.WriteLine("event: " + name);
+        }
+        events = TalkingDataGA.events.Count;
+    }
+}
