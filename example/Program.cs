@@ -10,6 +10,7 @@ using Servers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zi.ActivityStack;
+using Object = UnityEngine.Object;
 
 public static class Program
 {
@@ -38,12 +39,8 @@ public static class Program
             Application.internetReachability = NetworkReachability.NotReachable;
         }
 
-        using (var servers = new StandInServers(options))
+        using (offline ? null : StandInServers.Start(null, options))
         {
-            if (!offline)
-            {
-                servers.Start();
-            }
             Scenes.Register();
             Scenes.BuildBoot();
             Settle();

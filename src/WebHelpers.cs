@@ -7,8 +7,8 @@ using System.Text;
 namespace Zi
 {
     /// <summary>
-    /// HTTP requests to the center server. The answer reaches httpResCallbackHandler on the main
-    /// thread.
+    /// HTTP requests to the center server. The answer reaches httpResCallbackHandler before the
+    /// request returns.
     /// </summary>
     public static class WebHelpers
     {
@@ -19,8 +19,8 @@ namespace Zi
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         /// <summary>
-        /// Sends a GET (no json) or a POST of json and waits for the answer, then queues the
-        /// callback for the main thread. A failed connection gives status 0 and no response.
+        /// Sends a GET (no json) or a POST of json, waits for the answer and hands it on. A failed
+        /// connection gives status 0 and no response.
         /// </summary>
         public static void CreatHttpRequest(string url, string apiKey, string json = null)
         {
@@ -56,14 +56,11 @@ namespace Zi
                 response = null;
             }
 
-            App.Post(() =>
+            HttpResCallback handler = httpResCallbackHandler;
+            if (handler != null)
             {
-                HttpResCallback handler = httpResCallbackHandler;
-                if (handler != null)
-                {
-                    handler(isSuccess, httpStatusCode, response);
-                }
-            });
+                handler(isSuccess, httpStatusCode, response);
+            }
         }
     }
 }

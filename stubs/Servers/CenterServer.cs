@@ -51,10 +51,10 @@ namespace Servers
 
         public void Start()
         {
-            listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            HttpListener own = listener;
+            HttpListener own = new HttpListener();
+            own.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            own.Start();
+            listener = own;
             thread = new Thread(() => Run(own)) { IsBackground = true, Name = "CenterServer" };
             thread.Start();
         }

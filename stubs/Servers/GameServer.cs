@@ -32,10 +32,11 @@ namespace Servers
 
         public void Start()
         {
-            listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
-            TcpListener own = listener;
+            TcpListener own = new TcpListener(IPAddress.Loopback, port);
+            // No ReuseAddress: on Linux .NET already rebinds over TIME_WAIT, and the option would add
+            // SO_REUSEPORT, letting a second server share a busy port silently.
+            own.Start();
+            listener = own;
             thread = new Thread(() => Accept(own)) { IsBackground = true, Name = "GameServer" };
             thread.Start();
         }
