@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ABM;
+using Servers;
+using UnityEngine;
+using Zi.ActivityStack;
+using Object = UnityEngine.Object;
+
+// One world of objects and fixed ports: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the example does: a fresh data folder (or the one given), the stand-in
+/// servers (unless offline) and the boot scene, then runs frames until the Login scene settles.
+/// </summary>
+public sealed class Game : IDisposable
+{
+    public readonly StandInServers servers;
+    public readonly string data;
+
+    public Game(StandInOptions options = null, bool offline = false, string channel = "", string data = null, bool boot = true)
+    {
+        Host.Reset();
+        ActivityStackStore.Instance.data.Clear();
+        this.data = data ?? Directory.CreateTempSubdirectory("game-test-").FullName;
+        Application.persistentDataPath = this.data;
+        AndroidActivity.channel = channel;
+        if (offline)
+        {
+            Application.internetReachability = NetworkReachability.NotReachable;
+        }
+        else
+        {
+            servers = StandInServers.Start(null, options);
+        }
+        if (boot)
+        {
+            Scenes.Register();
+            Scenes.BuildBoot();
+            Settle();
+        }
+    }
+
+    /// <summary>
+    /// Frames until input is on, no reply is awaited and a button shows, or the time runs out.
+    /// </summary>
+    public static bool Settle(float seconds = 30f)
+    {
+        Host.Frames(2);
+        return Host.RunUntil(() => App.inputEnabled && App.network.pending == 0 && Buttons().Any(), seconds);
+    }
+
+    public static void Click(string name)
+    {
+        GameObject.Find(name).SendMessage("OnClick");
+        Settle();
+    }
+
+    public static string[] Buttons()
+    {
+        return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name).ToArray();
+    }
+
+    public static T Find<T>(string name) where T : Component
+    {
+        return Object.FindObjectsOfType<T>().First(c => c.name == name);
+    }
+
+    /// <summary>
+    /// The activities pushed since the scene loaded, as "name: props".
+    /// </summary>
+    public static List<string> Activities()
+    {
+        return ActivityStackStore.Instance.data.Select(a => a.Key + ": " + a.Value).ToList();
+    }
+
+    public void Dispose()
+    {
+        if (servers != null)
+        {
+            servers.Dispose();
+        }
+        Host.Reset();
+    }
+}
