@@ -9,7 +9,6 @@ using ABM;
 using Servers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Zi.ActivityStack;
 using Object = UnityEngine.Object;
 
 public static class Program
@@ -42,9 +41,10 @@ public static class Program
         using (offline ? null : StandInServers.Start(null, options))
         {
             Scenes.Register();
+            Console.WriteLine("== start");
             Scenes.BuildBoot();
             Settle();
-            Report("start");
+            Report();
             foreach (string name in clicks)
             {
                 GameObject target = GameObject.Find(name);
@@ -53,9 +53,10 @@ public static class Program
                     Console.WriteLine("cannot click " + name);
                     return 1;
                 }
+                Console.WriteLine("== click " + name);
                 target.SendMessage("OnClick");
                 Settle();
-                Report("click " + name);
+                Report();
             }
             Host.Quit();
         }
@@ -77,32 +78,28 @@ public static class Program
         return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name);
     }
 
-    static int events;
-    static int activities;
-
-    static void Report(string step)
+    /// <summary>
+    /// What a player sees once the step has settled. The activities pushed and the analytics
+    /// events are logged as they happen.
+    /// </summary>
+    static void Report()
     {
-        Console.WriteLine("== " + step);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         Console.WriteLine("buttons: " + string.Join(", ", Buttons()));
         foreach (UILabel label in Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy))
         {
             Console.WriteLine("label " + label.name + ": " + label.text);
         }
-        foreach (var view in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Assembly == AssetBundleBoot.mainAssembly))
+        foreach (var logic in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Assembly == AssetBundleBoot.mainAssembly))
         {
-            Console.WriteLine("logic: " + view.GetType().Name + " on " + view.name);
+            Console.WriteLine("logic: " + logic.GetType().Name + " on " + logic.name);
         }
-        var stack = ActivityStackStore.Instance.data;
-        foreach (var activity in stack.Skip(Math.Min(activities, stack.Count)))
+        foreach (string call in AndroidActivity.calls.Skip(calls))
         {
-            Console.WriteLine("activity " + activity.Key + ": " + activity.Value);
+            Console.WriteLine("activity call: " + call);
         }
-        activities = stack.Count;
-        foreach (string name in TalkingDataGA.events.Skip(events))
-        {
-            Console.WriteLine("event: " + name);
-        }
-        events = TalkingDataGA.events.Count;
+        calls = AndroidActivity.calls.Count;
     }
+
+    static int calls;
 }
