@@ -58,6 +58,14 @@ public sealed class Game : IDisposable
         Settle();
     }
 
+    /// <summary>
+    /// Clicks without settling, so a test can watch what the click sets off frame by frame.
+    /// </summary>
+    public static void Press(string name)
+    {
+        GameObject.Find(name).SendMessage("OnClick");
+    }
+
     public static string[] Buttons()
     {
         return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name).ToArray();

@@ -576,6 +576,7 @@ namespace UnityEngine
                     {
                         c.atEndOfFrame = true;
                         c.frame = inFrame && !endOfFrame ? Time.frameCount : Time.frameCount + 1;
+                        Requeue(c);
                         return;
                     }
                     c.frame = Time.frameCount + 1;
@@ -583,6 +584,7 @@ namespace UnityEngine
                     {
                         c.until = time + wait.seconds;
                     }
+                    Requeue(c);
                     return;
                 }
             }
@@ -591,6 +593,16 @@ namespace UnityEngine
                 c.done = true;
                 Debug.LogException(e);
             }
+        }
+
+        /// <summary>
+        /// As in Unity, coroutines that wait for a frame resume in the order they began to wait,
+        /// not in the order they were started.
+        /// </summary>
+        static void Requeue(Coroutine c)
+        {
+            coroutines.Remove(c);
+            coroutines.Add(c);
         }
 
         static void Finish(Coroutine c)
