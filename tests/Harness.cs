@@ -24,6 +24,7 @@ public sealed class Game : IDisposable
     {
         Host.Reset();
         ActivityStackStore.Instance.data.Clear();
+        App.EnableInput(true);
         this.data = data ?? Directory.CreateTempSubdirectory("game-test-").FullName;
         Application.persistentDataPath = this.data;
         AndroidActivity.channel = channel;
@@ -54,7 +55,7 @@ public sealed class Game : IDisposable
 
     public static void Click(string name)
     {
-        GameObject.Find(name).SendMessage("OnClick");
+        Press(name);
         Settle();
     }
 
