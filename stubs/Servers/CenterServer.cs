@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -22,20 +21,16 @@ namespace Servers
     /// HTTP on http://127.0.0.1:port/. GET /servers is open; /guests and /auth need header
     /// X-Api-Key equal to apiKey, else 401 with an empty body.
     /// </summary>
-    public class CenterServer
+    public class CenterServer : HttpServer
     {
         /// <summary>The list that GET /servers answers with; index 1 is the official server.</summary>
         public readonly List<ServerEntry> servers = new List<ServerEntry>();
 
-        private readonly int port;
         private readonly string apiKey;
         private readonly ServerState state;
-        private HttpListener listener;
-        private Thread thread;
 
-        public CenterServer(int port, string apiKey, ServerState state, int gamePort)
+        public CenterServer(int port, string apiKey, ServerState state, int gamePort) : base(port)
         {
-            this.port = port;
             this.apiKey = apiKey;
             this.state = state;
             string address = "127.0.0.1:" + gamePort;
@@ -49,51 +44,7 @@ namespace Servers
                 servers[index].status = status;
         }
 
-        public void Start()
-        {
-            HttpListener own = new HttpListener();
-            own.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            own.Start();
-            listener = own;
-            thread = new Thread(() => Run(own)) { IsBackground = true, Name = "CenterServer" };
-            thread.Start();
-        }
-
-        public void Stop()
-        {
-            if (listener == null)
-                return;
-            listener.Close();
-            thread.Join(2000);
-            listener = null;
-        }
-
-        private void Run(HttpListener own)
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = own.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // closed
-                }
-                try
-                {
-                    Handle(context);
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("CenterServer: " + e.Message);
-                    try { context.Response.Abort(); } catch (Exception) { }
-                }
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath.TrimEnd('/');

@@ -67,18 +67,6 @@ namespace Servers
             }
         }
 
-        public void AddMail(Account account, JToken mail)
-        {
-            lock (this)
-                account.mails.Add(mail);
-        }
-
-        public void AddFriend(Account account, JToken friend)
-        {
-            lock (this)
-                account.friends.Add(friend);
-        }
-
         private static string NewToken()
         {
             return Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();

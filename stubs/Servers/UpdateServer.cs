@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -16,67 +15,19 @@ namespace Servers
     /// that moment: {"restart":restart,"files":[{"name":"configs/chinese.txt","size":n,"hash":md5}]},
     /// name being the path under the folder with '/'. GET /files/name answers the file's bytes.
     /// </summary>
-    public class UpdateServer
+    public class UpdateServer : HttpServer
     {
         /// <summary>Whether the manifest says that applying the update needs a restart.</summary>
         public volatile bool restart;
 
-        private readonly int port;
         private readonly string folder;
-        private HttpListener listener;
-        private Thread thread;
 
-        public UpdateServer(int port, string folder)
+        public UpdateServer(int port, string folder) : base(port)
         {
-            this.port = port;
             this.folder = Path.GetFullPath(folder);
         }
 
-        public void Start()
-        {
-            listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            HttpListener own = listener;
-            thread = new Thread(() => Run(own)) { IsBackground = true, Name = "UpdateServer" };
-            thread.Start();
-        }
-
-        public void Stop()
-        {
-            if (listener == null)
-                return;
-            listener.Close();
-            thread.Join(2000);
-            listener = null;
-        }
-
-        private void Run(HttpListener own)
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = own.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // closed
-                }
-                try
-                {
-                    Handle(context);
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("UpdateServer: " + e.Message);
-                    try { context.Response.Abort(); } catch (Exception) { }
-                }
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
             if (context.Request.HttpMethod != "GET")
