@@ -18,6 +18,7 @@ public static class Program
         var clicks = new List<string>();
         var options = new StandInOptions();
         bool offline = false;
+        bool restart = false;
         string data = null;
         for (int i = 0; i < args.Length; i++)
         {
@@ -28,6 +29,7 @@ public static class Program
                 case "--data": data = args[++i]; break;
                 case "--status": options.officialStatus = args[++i]; break;
                 case "--no-update-server": options.startUpdateServer = false; break;
+                case "--update-restart": restart = true; break;
                 default: clicks.Add(args[i]); break;
             }
         }
@@ -38,8 +40,12 @@ public static class Program
             Application.internetReachability = NetworkReachability.NotReachable;
         }
 
-        using (offline ? null : StandInServers.Start(null, options))
+        using (var servers = offline ? null : StandInServers.Start(null, options))
         {
+            if (restart && servers.update != null)
+            {
+                servers.update.restart = true;
+            }
             Scenes.Register();
             Console.WriteLine("== start");
             Scenes.BuildBoot();
