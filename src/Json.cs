@@ -18,41 +18,21 @@ namespace Zi
                 // Strings stay strings (no dates) and fractions are read as doubles.
                 reader.DateParseHandling = DateParseHandling.None;
                 reader.FloatParseHandling = FloatParseHandling.Double;
-                JToken token = JToken.ReadFrom(reader);
-                while (reader.Read())
-                {
-                    if (reader.TokenType != JsonToken.Comment)
-                    {
-                        throw new JsonReaderException("Additional text after the JSON value.");
-                    }
-                }
-                return ToData(token);
+                return ToData(JToken.ReadFrom(reader));
             }
         }
 
         public static T Parse<T>(string json)
         {
-            if (typeof(T) == typeof(fsData))
-            {
-                return (T)(object)Parse(json);
-            }
             return JsonConvert.DeserializeObject<T>(json);
         }
 
         public static string Generate<T>(T value)
         {
             object boxed = value;
-            if (boxed is fsData)
-            {
-                return ((fsData)boxed).ToString();
-            }
             if (boxed is Dictionary<string, fsData>)
             {
                 return new fsData((Dictionary<string, fsData>)boxed).ToString();
-            }
-            if (boxed is List<fsData>)
-            {
-                return new fsData((List<fsData>)boxed).ToString();
             }
             return JsonConvert.SerializeObject(value);
         }
@@ -76,24 +56,15 @@ namespace Zi
                     }
                     return new fsData(list);
                 case JTokenType.Integer:
-                    object number = ((JValue)token).Value;
-                    // Integers beyond the range of long come as BigInteger.
-                    if (number is System.Numerics.BigInteger)
-                    {
-                        return new fsData((double)(System.Numerics.BigInteger)number);
-                    }
-                    return new fsData(System.Convert.ToInt64(number));
+                    return new fsData((long)token);
                 case JTokenType.Float:
                     return new fsData((double)token);
                 case JTokenType.Boolean:
                     return new fsData((bool)token);
                 case JTokenType.String:
                     return new fsData((string)token);
-                case JTokenType.Null:
-                case JTokenType.Undefined:
-                    return new fsData();
                 default:
-                    return new fsData(token.ToString(Formatting.None));
+                    return new fsData();
             }
         }
     }
