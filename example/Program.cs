@@ -70,18 +70,18 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs frames until input is on, no reply is awaited and a button is shown, or 30 s of game
-    /// time have passed.
+    /// Runs frames until input is on, no reply is awaited and a button is shown, or the game time
+    /// runs out.
     /// </summary>
-    static void Settle()
+    public static bool Settle(float seconds = 30f)
     {
         Host.Frames(2);
-        Host.RunUntil(() => App.inputEnabled && App.network.pending == 0 && Buttons().Any(), 30f);
+        return Host.RunUntil(() => App.inputEnabled && App.network.pending == 0 && Buttons().Any(), seconds);
     }
 
-    static IEnumerable<string> Buttons()
+    public static string[] Buttons()
     {
-        return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name);
+        return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name).ToArray();
     }
 
     /// <summary>

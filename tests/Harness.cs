@@ -44,13 +44,9 @@ public sealed class Game : IDisposable
         }
     }
 
-    /// <summary>
-    /// Frames until input is on, no reply is awaited and a button shows, or the time runs out.
-    /// </summary>
     public static bool Settle(float seconds = 30f)
     {
-        Host.Frames(2);
-        return Host.RunUntil(() => App.inputEnabled && App.network.pending == 0 && Buttons().Any(), seconds);
+        return Program.Settle(seconds);
     }
 
     public static void Click(string name)
@@ -69,7 +65,7 @@ public sealed class Game : IDisposable
 
     public static string[] Buttons()
     {
-        return Object.FindObjectsOfType<UIButton>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name).ToArray();
+        return Program.Buttons();
     }
 
     public static T Find<T>(string name) where T : Component
