@@ -28,6 +28,7 @@ public static class Program
                 case "--channel": AndroidActivity.channel = args[++i]; break;
                 case "--data": data = args[++i]; break;
                 case "--status": options.officialStatus = args[++i]; break;
+                case "--server-key": options.apiKey = args[++i]; break;
                 case "--no-update-server": options.startUpdateServer = false; break;
                 case "--update-restart": restart = true; break;
                 default: clicks.Add(args[i]); break;
