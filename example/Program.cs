@@ -36,6 +36,9 @@ public static class Program
         }
         Application.persistentDataPath = data ?? Directory.CreateTempSubdirectory("game-data-").FullName;
         Directory.CreateDirectory(Application.persistentDataPath);
+        // The servers' players are kept beside the player's data, so a second start knows them.
+        string serverState = Path.Combine(Application.persistentDataPath, "servers.json");
+        options.state = ServerState.Load(serverState);
         if (offline)
         {
             Application.internetReachability = NetworkReachability.NotReachable;
@@ -67,6 +70,7 @@ public static class Program
             }
             Host.Quit();
         }
+        options.state.Save(serverState);
         return 0;
     }
 

@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: the accounts and tokens that the center and the game server share.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Security.Cryptography;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace Servers
@@ -26,9 +28,23 @@ namespace Servers
     /// </summary>
     public class ServerState
     {
-        private long nextId = 1000;
-        private readonly Dictionary<string, Account> guestTokens = new Dictionary<string, Account>();
-        private readonly Dictionary<string, Account> accessTokens = new Dictionary<string, Account>();
+        [JsonProperty] private long nextId = 1000;
+        [JsonProperty] private readonly Dictionary<string, Account> guestTokens = new Dictionary<string, Account>();
+        [JsonProperty] private readonly Dictionary<string, Account> accessTokens = new Dictionary<string, Account>();
+
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
+
+        /// <summary>The state kept in the file at path, or a new one when there is none.</summary>
+        public static ServerState Load(string path)
+        {
+            return File.Exists(path) ? JsonConvert.DeserializeObject<ServerState>(File.ReadAllText(path), settings) : new ServerState();
+        }
+
+        public void Save(string path)
+        {
+            lock (this)
+                File.WriteAllText(path, JsonConvert.SerializeObject(this, settings));
+        }
 
         /// <summary>A new guest token, bound to a new account.</summary>
         public string NewGuestToken()
