@@ -23,11 +23,6 @@ namespace ABM
             get { return _error != null; }
         }
 
-        public Exception error
-        {
-            get { return _error; }
-        }
-
         public override bool keepWaiting
         {
             get { return !_settled; }

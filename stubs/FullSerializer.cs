@@ -54,16 +54,6 @@ namespace FullSerializer
             return new fsData(new Dictionary<string, fsData>());
         }
 
-        public static fsData CreateList()
-        {
-            return new fsData(new List<fsData>());
-        }
-
-        public bool IsNull
-        {
-            get { return _value == null; }
-        }
-
         public bool IsBool
         {
             get { return _value is bool; }
@@ -74,24 +64,9 @@ namespace FullSerializer
             get { return _value is long; }
         }
 
-        public bool IsDouble
-        {
-            get { return _value is double; }
-        }
-
         public bool IsString
         {
             get { return _value is string; }
-        }
-
-        public bool IsList
-        {
-            get { return _value is List<fsData>; }
-        }
-
-        public bool IsDictionary
-        {
-            get { return _value is Dictionary<string, fsData>; }
         }
 
         public bool AsBool
@@ -104,19 +79,9 @@ namespace FullSerializer
             get { return Cast<long>(); }
         }
 
-        public double AsDouble
-        {
-            get { return Cast<double>(); }
-        }
-
         public string AsString
         {
             get { return Cast<string>(); }
-        }
-
-        public List<fsData> AsList
-        {
-            get { return Cast<List<fsData>>(); }
         }
 
         public Dictionary<string, fsData> AsDictionary

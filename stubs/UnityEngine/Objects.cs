@@ -318,7 +318,7 @@ namespace UnityEngine
     /// <summary>
     /// Parent and children only; enumerating it gives the children.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -359,21 +359,6 @@ namespace UnityEngine
                 parent.children.Add(this);
             }
             Host.Activate(gameObject);
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 
