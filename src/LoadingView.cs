@@ -57,19 +57,28 @@ public class LoadingView : MonoBehaviour {
 	}
 	
 	public void SetLoading(bool value, bool hasBG = true, bool isLogin = false) {
-		// Any pending show, hide, retry or load coroutine is cancelled, so only the latest call's
-		// timing applies.
-		StopAllCoroutines();
-		
 		// layer for without bg
 		if(!hasBG)	
 			loadingLayer = Mathf.Max(0, loadingLayer + (value ? 1 : -1));
 
-		// A show while already visible does nothing. A hide is ignored while background-less
-		// requests are still open.
-		if(value && isLoading || !value && loadingLayer != 0) return;
+		// A hide is ignored while background-less requests are still open, and leaves the
+		// pending retry and load running.
+		if(!value && loadingLayer != 0) return;
+
+		// Any pending show, hide, retry or load coroutine is cancelled, so only the latest call's
+		// timing applies.
+		StopAllCoroutines();
 
 		reloadPanel.SetActive(false);
+
+		// A show while already visible keeps the overlay as it is, but takes input again and
+		// restarts the timeout.
+		if(value && isLoading) {
+			App.EnableInput(false);
+			if(!isLogin)
+				StartCoroutine(ShowRetry(waitDuration, hasBG));
+			return;
+		}
 
 		if(value) {
 			App.EnableInput(false);

@@ -512,9 +512,11 @@ public class LoginLogic
         }
 
         if(App.eventHelper.IsErrorCode(type)) {
-            // On failure the player only sees a tip. The overlay is not hidden and no reload
-            // happens.
+            // On failure the player sees a tip, then the overlay is hidden and loading goes on as
+            // on the other failures.
             ActivityActionsCreator.Push("Tip", new fsData("登录同步信息失败，请保持网络通畅，需要进入游戏。"));
+            App.loadingView.SetLoading(false, true);
+            App.loadingView.Loading();
         }
         else
         {
@@ -551,7 +553,7 @@ public class LoginLogic
         }
         var data = body.AsDictionary;
         // A "msg" that holds "Already binded" counts as success, and the push goes ahead.
-        if(App.eventHelper.IsErrorCode(type) && data.ContainsKey("msg") && !data["msg"].AsDictionary.ContainsKey("Already binded")) {
+        if(App.eventHelper.IsErrorCode(type) && data.ContainsKey("msg") && !data["msg"].AsString.Contains("Already binded")) {
             // send error(e.g. checksum error), #register#error#12, eg.
             App.loadingView.SetLoading(false, true);
             App.loadingView.Loading();

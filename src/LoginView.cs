@@ -31,6 +31,9 @@ public partial class LoginView : View
     // 跳过资源检查。因为更换平台而需要重启。如果是新老资源匹配的话
     static bool _skipNextUpdate = false;
 
+    // 开始游戏进行中，忽略重复点击
+    bool _starting = false;
+
     /// <summary>
     /// 自定义信息
     /// </summary>
@@ -101,10 +104,14 @@ public partial class LoginView : View
 
     /// <summary>
     /// Shared by the start, WeChat and QQ buttons. The two channel buttons set customInfo before
-    /// calling this.
+    /// calling this. A tap while StartGame is still running is ignored.
     /// </summary>
     public void OnStartGame()
     {
+        if (_starting)
+        {
+            return;
+        }
 		App.raven.SetTag("resourceVersion", AssetBundleManager.clientInfo.versionLabel);
         StartCoroutine(StartGame());
         MyTD.Instance.OnClickStartButton();
@@ -117,6 +124,7 @@ public partial class LoginView : View
     /// </summary>
     IEnumerator StartGame()
     {
+        _starting = true;
         yield return LoadAssembly();
 
         App.loadingView.SetLoading(true,true,true);
@@ -134,6 +142,7 @@ public partial class LoginView : View
         {
             App.loadingView.Loading("Main", null, false);
         }
+        _starting = false;
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class TestLevelLoader : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		
 		if (!string.IsNullOrEmpty(jsonFile)) {
-			TextAsset asset = (TextAsset)Resources.Load("Config/TestLevels/" + jsonFile + ".json");
+			TextAsset asset = (TextAsset)Resources.Load("Config/TestLevels/" + jsonFile);
 			string json = asset.text;			
 			Level levelTest = Json.Parse<Level>(json);
 			LevelConfigStore levelConfigStore = (LevelConfigStore)App.stores["config/levels"];

@@ -117,6 +117,33 @@ public class LoadingViewTests
     }
 
     [Fact]
+    public void ARepeatedShowOrABlockedHideKeepsATimeout()
+    {
+        using (new Game(offline: true))
+        {
+            var view = App.loadingView;
+            view.SetLoading(true);
+            Run(1f);
+            view.SetLoading(true);
+            Run(view.waitDuration + 0.1f);
+            Assert.True(view.reloadPanel.activeSelf);
+            Assert.True(App.inputEnabled);
+
+            view.SetLoading(false, true, true);
+            Run(0.5f);
+            view.SetLoading(true, false);
+            view.SetLoading(true, false);
+            Run(1f);
+            view.SetLoading(false, false);
+            Run(view.waitDuration);
+            Assert.Equal(new[] { "FlapWords: \"加载失败了，请重新连接!\"" }, Game.Activities());
+            Run(0.5f);
+            Assert.False(view.bgParent.activeSelf);
+            Assert.True(App.inputEnabled);
+        }
+    }
+
+    [Fact]
     public void LoadingMainWaitsDelayTimeAndReloadReloadsTheScene()
     {
         using (new Game(offline: true))
@@ -145,11 +172,15 @@ public class LoadingViewTests
             var main = Object.FindObjectsOfType<MainView>().Single();
             Run(view.waitDuration);
             GameObject.Find("ReloadButton").SendMessage("OnClick");
+            Assert.False(view.reloadPanel.activeSelf);
+            Assert.False(App.inputEnabled);
             Run(1f);
             Assert.True(view.bgParent.activeSelf);
             Assert.Equal("Main", SceneManager.GetActiveScene().name);
             Assert.True(main == null);
             Assert.Single(Object.FindObjectsOfType<MainView>());
+            Run(view.waitDuration);
+            Assert.True(view.reloadPanel.activeSelf);
         }
     }
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using ABM;
 using Newtonsoft.Json.Linq;
 using Servers;
@@ -113,7 +114,7 @@ public class LoginTests
 
             PlayerPrefs.SetString("LastID", "0");
             LoginLogic.Instance.Relogin();
-            Game.Settle();
+            Host.RunUntil(() => Scene() == "Login", 5f);
             Assert.Equal("Login", Scene());
             Assert.Equal(id.ToString(), PlayerPrefs.GetString("LastID"));
         }
@@ -123,6 +124,36 @@ public class LoginTests
             Assert.Equal("Main", Scene());
             Assert.Equal(id, Player().id);
             Assert.Equal(NetworkState.Offline, App.networkState);
+        }
+    }
+
+    [Fact]
+    public void ATapWhileStartingIsIgnoredAndALaterOneStartsAgain()
+    {
+        using (new Game(offline: true))
+        {
+            Game.Press("StartButton");
+            Game.Click("StartButton");
+            Assert.Single(TalkingDataGA.events, "TD LoadAssembly");
+            Assert.Single(TalkingDataGA.events, "TD InitConfig");
+            Assert.Single(Game.Activities());
+
+            Game.Click("StartButton");
+            Assert.Equal(2, Game.Activities().Count);
+        }
+    }
+
+    [Fact]
+    public void ARefusedProfileUpdateStillLoadsMain()
+    {
+        using (new Game(offline: true))
+        {
+            ViewTests.LoadGameAssembly();
+            App.loadingView.SetLoading(true, true, true);
+            typeof(LoginLogic).GetMethod("ModifyProfileNameCallback", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(LoginLogic.Instance, new object[] { 2, "404", FullSerializer.fsData.CreateDictionary() });
+            Game.Settle();
+            Assert.Equal("Main", Scene());
         }
     }
 

@@ -31,7 +31,8 @@ public class UpdateTests
             string file = Path.Combine(AppContext.BaseDirectory, "Update", "configs", "chinese.txt");
             Game.Press("DownloadStartButton");
             Assert.Matches(@"^\[1/1\] configs/chinese\.txt: \d+ B/" + new FileInfo(file).Length + " B$", panel.infoLabel.text);
-            Assert.Empty(Game.Buttons());
+            // A download faster than this press may already have shown the start button.
+            Assert.Empty(Game.Buttons().Where(b => b.StartsWith("Download")));
             // No frame runs until the download is done, so the panel's last poll sees it complete.
             var update = (AssetBundleUpdate)typeof(LoginView).GetField("update", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Find<LoginView>("LoginView"));
             Assert.True(SpinWait.SpinUntil(() => update.completed, 10000));

@@ -122,21 +122,18 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// A TextAsset from the Resources folder beside the program: the file at that relative path,
-        /// else the file in that folder whose name without extension is the path's last part. Null
-        /// when there is neither.
+        /// A TextAsset from the Resources folder beside the program: the file in that folder whose
+        /// name without extension is the path's last part (as in Unity, the path names no extension).
+        /// Null when there is none.
         /// </summary>
         public static Object Load(string path)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-            if (!File.Exists(file))
-            {
-                string folder = Path.GetDirectoryName(file);
-                string last = Path.GetFileName(file);
-                file = Directory.Exists(folder)
-                    ? Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == last)
-                    : null;
-            }
+            string folder = Path.GetDirectoryName(file);
+            string last = Path.GetFileName(file);
+            file = Directory.Exists(folder)
+                ? Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == last)
+                : null;
             if (file == null)
             {
                 return null;
