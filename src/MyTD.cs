@@ -11,18 +11,16 @@ public class MyTD {
 	private string tdAppId = "YOUR_TALKINGDATA_APP_ID";
 	public static bool debug = false;
     // 渠道标识
-    private string gameChanel = string.Empty;
+    private string gameChannel = string.Empty;
     /// <summary>
     /// The current activity must expose a no-argument getChannel method. The result is read once
     /// here and reused by OnStart.
     /// </summary>
     public MyTD()
     {
-        AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo2 = jo.GetStatic<AndroidJavaObject>("currentActivity");
-        this.gameChanel = jo2.Call<string>("getChannel", new object[]
-        {
-        });
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        this.gameChannel = jo.Call<string>("getChannel");
     }
 	public static MyTD Instance {
 		get {
@@ -37,7 +35,7 @@ public class MyTD {
 	
 	public void OnStart() {
         // The session is tagged with the channel captured when the singleton was built.
-        TalkingDataGA.OnStart(this.tdAppId, this.gameChanel);
+        TalkingDataGA.OnStart(this.tdAppId, this.gameChannel);
 	}
 
 	public void OnEnd() {
@@ -47,14 +45,10 @@ public class MyTD {
     public void OnTDInit()
     {
         // Besides getChannel, the activity must also expose getPhoneModel and getAndroidVersion.
-        AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo2 = jo.GetStatic<AndroidJavaObject>("currentActivity");
-        string phoneModel = jo2.Call<string>("getPhoneModel", new object[]
-        {
-        });
-        string androidVersion = jo2.Call<string>("getAndroidVersion", new object[]
-        {
-        });
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        string phoneModel = jo.Call<string>("getPhoneModel");
+        string androidVersion = jo.Call<string>("getAndroidVersion");
         Dictionary<string, object> dictionary = new Dictionary<string, object>();
         dictionary.Add("phoneModel", phoneModel);
         dictionary.Add("androidVersion", androidVersion);
