@@ -39,7 +39,7 @@ public class LoadingView : MonoBehaviour {
 	void Start () {
 		// The screen aspect here is height over width. For example, 2340x1080 gives about 2.17.
 		float screenAspect = (float) Screen.height / Screen.width;
-		FitWidthToScreenAspect fitWidth = boxParent.GetComponent<FitWidthToScreenAspect>() as FitWidthToScreenAspect;
+		FitWidthToScreenAspect fitWidth = boxParent.GetComponent<FitWidthToScreenAspect>();
 		// On screens taller than the fitted aspect plus tolerance, particle sizes shrink by
 		// fit/actual. A fit of 1.78 on a 2.17 screen scales them by about 0.82.
 		if(screenAspect > fitWidth.fitScreenAspect + fitWidth.delta) {

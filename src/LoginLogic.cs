@@ -167,7 +167,7 @@ public class LoginLogic
         {
             // 401 and 410 mean the client build is rejected. The player is told to reinstall, and
             // the login scene then reloads anyway.
-            if ((int)httpStatusCode == 401 || (int)httpStatusCode == 410)
+            if (httpStatusCode == System.Net.HttpStatusCode.Unauthorized || httpStatusCode == System.Net.HttpStatusCode.Gone)
             {
                 ActivityActionsCreator.Push("Tip", new fsData("客户端已经失效，需要重新下载安装新版本"));
             }
@@ -221,7 +221,7 @@ public class LoginLogic
 
         WebHelpers.httpResCallbackHandler -= CenterAuthCallback;
         if (!isSuccess) {
-            if ((int)httpStatusCode == 401 || (int)httpStatusCode == 410)
+            if (httpStatusCode == System.Net.HttpStatusCode.Unauthorized || httpStatusCode == System.Net.HttpStatusCode.Gone)
             {
                 ActivityActionsCreator.Push("Tip", new fsData("客户端已经失效，需要重新下载安装新版本"));
             }

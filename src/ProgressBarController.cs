@@ -70,7 +70,7 @@ public class ProgressBarController : MonoBehaviour
 		{
 			if (update.running)
 			{
-				Progress(BuildAssetBUndleUpdateInfo(update), update.currentFileProgress);
+				Progress(BuildAssetBundleUpdateInfo(update), update.currentFileProgress);
 			}
 			yield return null;
 		}
@@ -100,7 +100,7 @@ public class ProgressBarController : MonoBehaviour
 	/// Example: progress 0.5 on a 2048-byte file gives 1024 of 2048, both passed through
 	/// ToReadableSize.
 	/// </summary>
-	string BuildAssetBUndleUpdateInfo(AssetBundleUpdate update)
+	string BuildAssetBundleUpdateInfo(AssetBundleUpdate update)
 	{
 		var file = update.Current;
 		return string.Format("[{0}/{1}] {2}: {3}/{4}", 

@@ -11,7 +11,7 @@ public class UITextureBehaviour : MonoBehaviour {
 	
 	void Awake () {
 		// This is a no-op when there is no UITexture on the object.
-		UITexture uitexture = GetComponent<UITexture>() as UITexture;
+		UITexture uitexture = GetComponent<UITexture>();
 		if(uitexture != null) {
 			uitexture.uvRect = uiRect;
 		}
