@@ -6,7 +6,7 @@ using Xunit;
 using Zi;
 using Object = UnityEngine.Object;
 
-// Issue 6: the loading overlay as the boot scene places it (App.loadingView), on game time.
+// The loading overlay as the boot scene places it (App.loadingView), on game time.
 public class LoadingViewTests
 {
     static void Run(float seconds)

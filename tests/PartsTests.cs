@@ -7,7 +7,7 @@ using Zi;
 using PlugType = PlugConfigAsset.PlugType;
 using TargetConfig = TargetConfigAsset.TargetConfig;
 
-// Issue 8: the level test loader, the id tables, the bomb cross and the small UI helpers.
+// The level test loader, the id tables, the bomb cross and the small UI helpers.
 public class PartsTests
 {
     // The stand-in loads no assets, so these give the tables their data before OnEnable, as the

@@ -7,7 +7,7 @@ using ABM;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the views attach their logic from the game assembly, loaded as LoginView loads it.
+// The views attach their logic from the game assembly, loaded as LoginView loads it.
 public class ViewTests
 {
     internal static void LoadGameAssembly()
